@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members; attaching it adds no behaviour.
+/// </summary>
+public class DisableShareButtons : MonoBehaviour {
+}

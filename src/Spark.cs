@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Spark : MonoBehaviour
+{
+    private float timer = 0.75F;
+    public GameObject SparkChild;
+    public Vector2[] SparkPosition;
+
+    private int count = 0;
+    // Use this for initialization
+    void Start()
+    {
+        // First hop at 0.75 s, then every 0.75 s.
+        InvokeRepeating("Sparkling", timer, timer);
+        InvokeRepeating("Sparkling2", 0.5f, timer);
+    }
+
+    void Sparkling()
+    {
+        SparkChild.SetActive(true);
+        // Past the last position, a parented spark starts over, while an unparented one destroys
+        // itself.
+        if (count >= SparkPosition.Length){
+            if (gameObject.transform.parent){
+                count = 0;
+            }else{
+                Destroy(gameObject);
+            }
+        }else{
+            gameObject.transform.position = new Vector3(SparkPosition[count].x, SparkPosition[count].y, 0);
+        }
+        count++;
+    }
+}

@@ -228,7 +228,7 @@ public static class Player
 		return Make(name, parent, 0, 0, name.Split(' ')[0] + " Car Red");
 	}
 
-	// AltoWash, MarutiWash, BigWash and HoodWash.
+	// AltoWash, MarutiWash, BigWash and HoodWash: the car at the middle, the tools resting in a row below it.
 	static void Wash(string car)
 	{
 		MainCamera().AddComponent<BackOnPress>().LeveltoLoadOnBack = "Select_Car";
@@ -236,5 +236,55 @@ public static class Player
 		mainCar.AddComponent<SpriteRenderer>();
 		mainCar.tag = "Mask";
 		mainCar.AddComponent<ChangeMainCarSprite>();
+		Make("Polish CarMask", null, 0, -1).AddComponent<SpriteRenderer>().gameObject.AddComponent<ChangeMainCarSprite>();
+		GameObject[] layers = new[] { "Dust", "Foam", "Water", "Dry", "Spray", "Polish", "Shine" }.Select((n, i) => i == 0 ? Make(n, null, 0, -1, n) : Inactive(Make(n, null, 0, -1, n))).ToArray();
+		layers[0].AddComponent<ChangeDustSprite>().sprt = S("Old Dust");
+
+		GameObject maskCamera = Make("Mask Camera");
+		maskCamera.transform.localPosition = new Vector3(0, 0, -10);
+		maskCamera.AddComponent<Camera>();
+		MaskCamera mask = maskCamera.AddComponent<MaskCamera>();
+		mask.Mask = new Texture2D(80, 48);
+		mask.Radius = 6;
+		GameObject body = Make("Car Body", null, 0, -1);
+		int pieces = 3;
+		for (int i = 0; i < pieces; i++) Make("Piece " + (i + 1), body, 3 * i - 3).AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
+
+		GameObject staff = Make("Cleaning Staff");
+		string[] tags = { "sponge", "rag", "dryer", "paint-spray", "polish-sponge", "polish-brush" };
+		GameObject[] tools = new GameObject[tags.Length];
+		for (int i = 0; i < tags.Length; i++)
+		{
+			string name = System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(tags[i].Replace('-', ' '));
+			GameObject tool = tools[i] = Make(name, staff, 2.6f * i - 6.5f, -4, name);
+			tool.tag = tags[i];
+			tool.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.33f);
+			tool.AddComponent<AudioSource>().clip = Art<AudioClip>(name + " Sound");
+			CleaningStaff cleaning = Tap<CleaningStaff>(tool);
+			cleaning.enabled = tool.GetComponent<BoxCollider2D>().enabled = i == 0;
+			cleaning.ObjectTransform = tool.transform;
+			cleaning.Count = pieces;
+			cleaning.CarLowestPos = -2.5f;
+			cleaning.Star = Inactive(Make(name + " Star", null, 2.6f * i - 6.5f, -3, "Star"));
+			cleaning.MaskCamera1 = maskCamera;
+			cleaning.MakeOn = new[] { layers[i + 1] };
+			cleaning.MakeOff = new[] { layers[i] };
+		}
+		Inactive(Make("Air", tools[2], 0, 1, "Air"));
+		GameObject paint = Inactive(Make("Paint", null, 7, -1, "Paint"));
+		TouchOnCollider steps = Make("Steps").AddComponent<TouchOnCollider>();
+		steps.Tools = tools;
+		steps.MakeOn = new[] { paint };
+
+		CarController lights = Make("Car Controller").AddComponent<CarController>();
+		lights.MakeOn = new[] { Inactive(Make("Garage Lights", null, 0, 4, "Lights")) };
+		lights.MakeOff = new[] { Make("Curtain", null, 0, 0, "Curtain") };
+		ChangeSpriteAfterFixedTime drops = Make("Drops", null, 0, 1, "Drops").AddComponent<ChangeSpriteAfterFixedTime>();
+		drops.sprt = S("Dry Drops");
+		drops.waittime = 5;
+		Make("Hint", null, 0, 2, "Hint").AddComponent<DeleteAfterFixedTime>().WaitingTime = 4;
+		Spark spark = Make("Spark", Make("Sparks")).AddComponent<Spark>();
+		spark.SparkChild = Make("Spark Light", spark.gameObject, 0, 0, "Spark");
+		spark.SparkPosition = new[] { new Vector2(-2, 0), new Vector2(0, 1), new Vector2(2, 0) };
 	}
 }

@@ -31,4 +31,10 @@ public class Spark : MonoBehaviour
         }
         count++;
     }
+
+    // Switched on at each hop, the spark blinks off between hops.
+    void Sparkling2()
+    {
+        SparkChild.SetActive(false);
+    }
 }

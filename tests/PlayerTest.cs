@@ -27,6 +27,9 @@ public abstract class PlayerTest : IDisposable
 		return output.ToString();
 	}
 
+	// From the start menu to the Alto's wash scene.
+	protected void Wash() { Run("click New Game", "click CarSelect", "type Ann"); }
+
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static string Sprite(string name) { return Find(name).GetComponent<SpriteRenderer>().sprite?.name; }
 

@@ -122,7 +122,7 @@ public static class Player
 			Sprite sprite = r != null ? r.sprite : g.GetComponent<Image>()?.sprite;
 			Console.WriteLine("  " + g.name + (sprite ? " [" + sprite.name + "]" : "") + (g.tag != "Untagged" ? " #" + g.tag : "") + (r != null && r.color.a != 1 ? " alpha " + r.color.a : ""));
 		}
-		Console.WriteLine("Sounds: " + string.Join(", ", Engine.Active().Select(g => g.GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying).Select(a => a.gameObject.name + " " + a.clip?.name + " volume " + a.volume)));
+		Console.WriteLine("Sounds: " + string.Join(", ", Engine.Active().Select(g => g.GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying).Select(a => a.gameObject.name + " (" + a.clip?.name + ") volume " + a.volume)));
 		MaskCamera mask = (MaskCamera)UnityEngine.Object.FindObjectOfType(typeof(MaskCamera));
 		if (mask) Console.WriteLine("Dirt: " + (100 * Dirt(mask.Mask)).ToString("0") + "%");
 		Console.WriteLine("PlayerPrefs: " + string.Join(", ", PlayerPrefs.Stored.Select(p => p.Key + "=" + p.Value)));
@@ -272,6 +272,13 @@ public static class Player
 		}
 		Inactive(Make("Air", tools[2], 0, 1, "Air"));
 		GameObject paint = Inactive(Make("Paint", null, 7, -1, "Paint"));
+		Paint painter = Tap<Paint>(paint);
+		paint.AddComponent<AudioSource>().clip = Art<AudioClip>("Spray Sound");
+		painter.Alto = Colours(car);
+		painter.MainCar = mainCar;
+		painter.BackGroundStar = Inactive(Make("Background Star", null, 0, 3, "Big Star"));
+		painter.PolishBrush = tools[5];
+		painter.Socials = Socials(staff);
 		TouchOnCollider steps = Make("Steps").AddComponent<TouchOnCollider>();
 		steps.Tools = tools;
 		steps.MakeOn = new[] { paint };
@@ -286,5 +293,41 @@ public static class Player
 		Spark spark = Make("Spark", Make("Sparks")).AddComponent<Spark>();
 		spark.SparkChild = Make("Spark Light", spark.gameObject, 0, 0, "Spark");
 		spark.SparkPosition = new[] { new Vector2(-2, 0), new Vector2(0, 1), new Vector2(2, 0) };
+	}
+
+	// The photo, share and rating buttons. The rating panel is open at first, with the other two hidden.
+	static GameObject Socials(GameObject staff)
+	{
+		GameObject socials = Inactive(Make("Socials"));
+		GameObject photo = Inactive(Make("Camera", socials, -7, 3, "Camera"));
+		GameObject share = Inactive(Make("Share", socials, -7, 1.5f, "Share"));
+		GameObject rating = Make("Rate Us", socials, -7, 0, "Rate Us");
+
+		Save save = Tap<Save>(photo);
+		photo.AddComponent<AudioSource>().clip = Art<AudioClip>("Photo Snap");
+		save.Strip = Make("Strip", null, 0, -4.6f, "Strip");
+		save.CleaningStaff = staff;
+		save.MainCamera = Camera.main.transform;
+		save.FlashLight = Inactive(Make("Flash Light", null, 0, 0, "Flash"));
+		save.ObjectsToDisable = new[] { share, rating };
+		save.sprt = S("Camera");
+		save.GarageText = Make("Garage Text", null, 0, 4.5f, "Garage Text");
+		Share sharing = Tap<Share>(share);
+		sharing.ObjectsToDisable = new[] { photo, rating };
+		sharing.sprt = S("Share");
+
+		Review review = Tap<Review>(rating);
+		rating.AddComponent<Animator>().enabled = false;
+		GameObject panel = Make("Rating Panel", rating, 7, 2, "Rating Panel");
+		string[] names = { "Star1", "Star2", "Star3", "Star4", "Star5", "rate", "Cross" };
+		GameObject[] taps = names.Select((n, i) => Tap<ReviewButton>(Make(n, panel, i - 3, 0, "Star Off")).gameObject).ToArray();
+		review.Stars = taps.Take(5).ToArray();
+		review.Rate = taps[5];
+		review.StarOpen = S("Star On");
+		review.StarClose = S("Star Off");
+		review.Contact = S("Contact Us");
+		review.RateB = S("Rate Us");
+		review.ObjectsToDisable = new[] { photo, share };
+		return socials;
 	}
 }

@@ -70,7 +70,9 @@ public class Save : MonoBehaviour {
 			g.SetActive(true);
 		}
 		this.gameObject.GetComponent<SpriteRenderer>().sprite = sprt;
-        Debug.Log(System.IO.Path.Combine( Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png"));
+		string FilePath = System.IO.Path.Combine( Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
+        Debug.Log(FilePath);
+		File.WriteAllBytes(FilePath, dataToSave);
 
 	}
 	IEnumerator PhotoOn(float timer)

@@ -27,8 +27,18 @@ public abstract class PlayerTest : IDisposable
 		return output.ToString();
 	}
 
+	protected const string AcrossTheCar = " 184,221 328,221 472,221";
+
 	// From the start menu to the Alto's wash scene.
 	protected void Wash() { Run("click New Game", "click CarSelect", "type Ann"); }
+
+	// Through all six tools, until Paint and the Socials come on.
+	protected void Washed()
+	{
+		Wash();
+		foreach (string tool in new[] { "Sponge", "Rag", "Dryer", "Paint Spray", "Polish Sponge", "Polish Brush" })
+			Run("drag " + tool + AcrossTheCar, "wait 0.1");
+	}
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static string Sprite(string name) { return Find(name).GetComponent<SpriteRenderer>().sprite?.name; }

@@ -3,8 +3,6 @@ using Xunit;
 
 public class WashTests : PlayerTest
 {
-	const string AcrossTheCar = " 184,221 328,221 472,221";
-
 	static float Alpha(string name) { return Find(name).GetComponent<SpriteRenderer>().color.a; }
 
 	[Fact]

@@ -12,8 +12,8 @@ namespace UnityEngine
 	{
 		public const float step = 1 / 30f;
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		public static List<GameObject> objects = new List<GameObject>();
-		public static float time;
+		internal static List<GameObject> objects = new List<GameObject>();
+		internal static float time;
 		public static bool quit;
 		internal static int frame;
 		internal static string loading;

@@ -91,7 +91,7 @@ public static class Player
 		GameObject g = GameObject.Find(name);
 		if (g == null)
 			Console.WriteLine("No active object " + name);
-		else if (buttons.TryGetValue(name, out Action onClick) && g.GetComponent<Image>() != null)
+		else if (buttons.TryGetValue(name, out Action onClick))
 			onClick();
 		else
 		{
@@ -164,9 +164,10 @@ public static class Player
 		return g;
 	}
 
-	static T Tap<T>(GameObject g, float width = 1, float height = 1) where T : Component, new()
+	// A script on an object that can be tapped.
+	static T Tap<T>(GameObject g) where T : Component, new()
 	{
-		g.AddComponent<BoxCollider2D>().size = new Vector2(width, height);
+		g.AddComponent<BoxCollider2D>();
 		return g.AddComponent<T>();
 	}
 

@@ -257,7 +257,8 @@ public static class Player
 		for (int i = 0; i < tags.Length; i++)
 		{
 			string name = System.Globalization.CultureInfo.InvariantCulture.TextInfo.ToTitleCase(tags[i].Replace('-', ' '));
-			GameObject tool = tools[i] = Make(name, staff, 2.6f * i - 6.5f, -4, name);
+			float x = 2.6f * i - 6.5f;
+			GameObject tool = tools[i] = Make(name, staff, x, -4, name);
 			tool.tag = tags[i];
 			tool.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.33f);
 			tool.AddComponent<AudioSource>().clip = Art<AudioClip>(name + " Sound");
@@ -266,7 +267,7 @@ public static class Player
 			cleaning.ObjectTransform = tool.transform;
 			cleaning.Count = pieces;
 			cleaning.CarLowestPos = -2.5f;
-			cleaning.Star = Inactive(Make(name + " Star", null, 2.6f * i - 6.5f, -3, "Star"));
+			cleaning.Star = Inactive(Make(name + " Star", null, x, -3, "Star"));
 			cleaning.MaskCamera1 = maskCamera;
 			cleaning.MakeOn = new[] { layers[i + 1] };
 			cleaning.MakeOff = new[] { layers[i] };

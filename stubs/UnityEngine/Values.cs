@@ -112,7 +112,7 @@ namespace UnityEngine
 				{
 					values = new Dictionary<string, string>();
 					if (File.Exists(FilePath))
-						foreach (string line in File.ReadAllLines(FilePath)) values[line.Split('\t')[0]] = line.Split('\t')[1];
+						foreach (string[] pair in File.ReadAllLines(FilePath).Select(line => line.Split('\t'))) values[pair[0]] = pair[1];
 				}
 				return values;
 			}

@@ -122,7 +122,7 @@ public static class Player
 			Sprite sprite = r != null ? r.sprite : g.GetComponent<Image>()?.sprite;
 			Console.WriteLine("  " + g.name + (sprite ? " [" + sprite.name + "]" : "") + (g.tag != "Untagged" ? " #" + g.tag : "") + (r != null && r.color.a != 1 ? " alpha " + r.color.a : ""));
 		}
-		Console.WriteLine("Sounds: " + string.Join(", ", Engine.Active().Select(g => g.GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying).Select(a => a.gameObject.name + " (" + a.clip?.name + ") volume " + a.volume)));
+		Console.WriteLine("Sounds at listener volume " + AudioListener.volume + ": " + string.Join(", ", Engine.Active().Select(g => g.GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying).Select(a => a.gameObject.name + " (" + a.clip?.name + ") volume " + a.volume)));
 		MaskCamera mask = (MaskCamera)UnityEngine.Object.FindObjectOfType(typeof(MaskCamera));
 		if (mask) Console.WriteLine("Dirt: " + (100 * Dirt(mask.Mask)).ToString("0") + "%");
 		Console.WriteLine("PlayerPrefs: " + string.Join(", ", PlayerPrefs.Stored.Select(p => p.Key + "=" + p.Value)));

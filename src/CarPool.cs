@@ -65,8 +65,10 @@ public class CarPool : MonoBehaviour {
 	IEnumerator InactiveCar(float timer , int count)
 	{
 		yield return new WaitForSeconds(timer);
-		anim.SetBool ("ForwardMove", false);
-		anim.SetBool ("BackAway", false);
+		// The field anim may point at another car by now, so the front view's own animator is reset.
+		Animator front = Cars[count].transform.parent.gameObject.GetComponent<Animator>();
+		front.SetBool ("ForwardMove", false);
+		front.SetBool ("BackAway", false);
 		CarsBack[count].transform.parent.gameObject.SetActive(false);
 		Cars[count].transform.parent.gameObject.SetActive(false);
 	}
@@ -74,8 +76,9 @@ public class CarPool : MonoBehaviour {
 	IEnumerator InactiveCarBack(float timer , int count)
 	{
 		yield return new WaitForSeconds(timer);
-		anim.SetBool ("BackMove", false);
-		anim.SetBool ("MoveWrongBack", false);	
+		Animator back = CarsBack[count].transform.parent.gameObject.GetComponent<Animator>();
+		back.SetBool ("BackMove", false);
+		back.SetBool ("MoveWrongBack", false);	
 		CarsBack[count].transform.parent.gameObject.SetActive(false);
 		Cars[count].transform.parent.gameObject.SetActive(false);
 	}

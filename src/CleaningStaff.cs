@@ -211,7 +211,7 @@ public class CleaningStaff: MonoBehaviour
 		if(OneShot == false)
 		{
 			// With no stored value GetInt returns 0, so the tool stays silent.
-			if (PlayerPrefs.GetInt("OnOffToggle") == 1)
+			if (PlayerPrefs.GetInt("OnOffToggle") == 1 && GetComponent<AudioSource>() != null)
 			{
 			    this.GetComponent<AudioSource>().Play();
 			}

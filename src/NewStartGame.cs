@@ -13,6 +13,7 @@ public class NewStartGame : MonoBehaviour {
 		else
 			btnVolumeObj.sprite=imgSoundOff;
 		
+		AudioListener.volume = PlayerPrefs.GetFloat("VOLUME" , 1.0f);
 		
 	}
 	

@@ -64,6 +64,7 @@ public class Save : MonoBehaviour {
 		screenTexture.Apply();
 		
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		
 		foreach (GameObject g in ObjectsToDisable)
 		{

@@ -32,6 +32,7 @@ public class Share : MonoBehaviour {
 		tex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		tex.Apply();
 		byte[] bytes = tex.EncodeToPNG();
+		Destroy(tex);
 		// Objects come back only after encoding, so they never appear in the PNG.
 		foreach (GameObject item in ObjectsToDisable)
 		{
@@ -57,7 +58,7 @@ public class Share : MonoBehaviour {
 			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + FilePath);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 			currentActivity.Call ("startActivity", intentObject);

@@ -18,11 +18,11 @@ public class Spark : MonoBehaviour
     void Sparkling()
     {
         SparkChild.SetActive(true);
-        // Past the last position, a parented spark starts over, while an unparented one destroys
-        // itself.
+        // Past the last position, a parented spark starts over from position 0 at the next hop, while
+        // an unparented one destroys itself.
         if (count >= SparkPosition.Length){
             if (gameObject.transform.parent){
-                count = 0;
+                count = -1;
             }else{
                 Destroy(gameObject);
             }

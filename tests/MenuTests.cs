@@ -13,6 +13,7 @@ public class MenuTests : PlayerTest
 		Engine.Reset();
 		Player.Start(data);
 		Assert.Equal("Volume Off", Find("Volume").GetComponent<Image>().sprite.name);
+		Assert.Equal(0f, AudioListener.volume);
 		Run("click Volume");
 		Assert.Equal(1f, AudioListener.volume);
 		Assert.Equal("Volume On", Find("Volume").GetComponent<Image>().sprite.name);

@@ -47,7 +47,7 @@ public class SocialTests : PlayerTest
 		Washed();
 		string output = Run("click Cross", "click Share");
 		string png = Directory.GetFiles(data, "*.png")[0];
-		Assert.Contains("startActivity android.content.Intent.ACTION_SEND image/jpeg file://" + png, output);
+		Assert.Contains("startActivity android.content.Intent.ACTION_SEND image/png file://" + png, output);
 	}
 
 	[Fact]

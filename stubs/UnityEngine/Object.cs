@@ -13,8 +13,8 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
-		// Takes effect at the end of the frame, with the children.
-		public static void Destroy(Object o) { Engine.destroying.Add((GameObject)o); }
+		// Takes effect at the end of the frame, with the children; a texture has nothing to free here.
+		public static void Destroy(Object o) { if (o is GameObject g) Engine.destroying.Add(g); }
 		public static void DontDestroyOnLoad(Object o) { Engine.kept.Add((GameObject)o); }
 		public static Object FindObjectOfType(Type type)
 		{

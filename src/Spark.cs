@@ -12,7 +12,7 @@ public class Spark : MonoBehaviour
     {
         // First hop at 0.75 s, then every 0.75 s.
         InvokeRepeating("Sparkling", timer, timer);
-        InvokeRepeating("Sparkling2", 0.5f, timer);
+        InvokeRepeating("SparkOff", 0.5f, timer);
     }
 
     void Sparkling()
@@ -33,7 +33,7 @@ public class Spark : MonoBehaviour
     }
 
     // Switched on at each hop, the spark blinks off between hops.
-    void Sparkling2()
+    void SparkOff()
     {
         SparkChild.SetActive(false);
     }

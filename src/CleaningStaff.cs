@@ -10,7 +10,7 @@ public class CleaningStaff: MonoBehaviour
 	public GameObject Obj;
 	public float CarLowestPos;
 	public Transform ObjectTransform;
-	bool flag ;
+	bool Dragged ;
 	bool TouchDragChecker;
 	Vector2 CleaningClampLeftDown;
 	Vector2 CleaningClampRightUp;
@@ -139,7 +139,7 @@ public class CleaningStaff: MonoBehaviour
 	void OnMouseDrag ()
 	{
 		// MakeOn/MakeOff and MaskCamera's firstFrame are set only on this tool's first drag.
-		if(flag == false)
+		if(Dragged == false)
 		{
 			foreach(GameObject g in MakeOn)
 			{
@@ -152,7 +152,7 @@ public class CleaningStaff: MonoBehaviour
 			}
 			
 			MaskCamera1.GetComponent<MaskCamera>().firstFrame = true;
-			flag = true;
+			Dragged = true;
 		}
 		Dragging();
 	}

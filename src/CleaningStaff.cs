@@ -169,7 +169,7 @@ public class CleaningStaff: MonoBehaviour
 			if (this.transform.localPosition.y > CarLowestPos)
 			{
 				Star.SetActive(false);
-				MaskCamera.flag = true;
+				MaskCamera.Wipe = true;
 				// A coroutine starts every drag frame; OneShot makes only the first to finish play
 				// the sound.
 				StartCoroutine(WaitForSound(0.25f));

@@ -5,7 +5,7 @@ using UnityEngine;
 /// clear where a tool has wiped.
 /// </summary>
 public class MaskCamera : MonoBehaviour {
-	public static bool flag;
+	public static bool Wipe;
 	public bool firstFrame;
 	public GameObject CleaningStaffPresent;
 	public Texture2D Mask;
@@ -21,9 +21,9 @@ public class MaskCamera : MonoBehaviour {
 					Mask.SetPixel(x, y, Color.white);
 			firstFrame = false;
 		}
-		// CleaningStaff sets flag on each drag frame above the car's lowest point, so wiping happens
+		// CleaningStaff sets Wipe on each drag frame above the car's lowest point, so wiping happens
 		// on drag frames only.
-		if (flag)
+		if (Wipe)
 		{
 			Vector3 spot = GetComponent<Camera>().WorldToViewportPoint(CleaningStaffPresent.transform.position);
 			int cx = (int)(spot.x * Mask.width);
@@ -33,7 +33,7 @@ public class MaskCamera : MonoBehaviour {
 					if ((x - cx) * (x - cx) + (y - cy) * (y - cy) <= Radius * Radius)
 						Mask.SetPixel(x, y, Color.clear);
 			Mask.Apply();
-			flag = false;
+			Wipe = false;
 		}
 	}
 }

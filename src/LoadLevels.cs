@@ -5,7 +5,7 @@ public class LoadLevels : MonoBehaviour {
 	public string LevelToLoad;
 	public GameObject carPool;
 	TouchScreenKeyboard keyboard;
-	bool guiflag;
+	bool askingName;
 	void OnMouseDown()
 	{
 		// The object named CarSelect asks for a name first; every other object loads LevelToLoad
@@ -21,7 +21,7 @@ public class LoadLevels : MonoBehaviour {
 	}
 	void CarSelect()
 	{
-		guiflag = true;
+		askingName = true;
 		// The name is asked for only while none is stored.
 		if(PlayerPrefs.GetString("PlayerName") == "")
 		{
@@ -34,18 +34,18 @@ public class LoadLevels : MonoBehaviour {
 	}
 	void Update()
 	{
-		if(guiflag == true)
+		if(askingName == true)
 		{
 			if(keyboard != null && keyboard.done == true)
 			{
 				// Placeholder or blank input is stored as "User".
-				if(keyboard.text == "Enter Your Name" || keyboard.text == "")
+				if(keyboard.text == Text || keyboard.text == "")
 				{
 					keyboard.text = "User";
 				}
 				PlayerPrefs.SetString("PlayerName" , keyboard.text);
 				carPool.GetComponent<CarPool>().LoadLevel();
-				guiflag = false;
+				askingName = false;
 			}
 		}
 	}

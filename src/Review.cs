@@ -8,7 +8,7 @@ public class Review : MonoBehaviour {
 	public Sprite StarOpen;
 	public GameObject[] Stars;
 	public GameObject Rate;
-	string LastName;
+	string LastTouched;
 	public GameObject[] ObjectsToDisable;
 	public string BundleId ;
 	public Sprite Contact;
@@ -21,13 +21,13 @@ public class Review : MonoBehaviour {
 	void TouchedOnStar(string name)
 	{
 		// Touching the same name again is ignored, except "Cross". "rate" is never stored, so
-		// LastName keeps the last star touched.
-		if(name != LastName || name == "Cross")
+		// LastTouched keeps the last star touched.
+		if(name != LastTouched || name == "Cross")
 		{
 			Debug.Log(": " + name);
 			if(name != "rate")
 			{
-				LastName = name;
+				LastTouched = name;
 			}
 			foreach (GameObject g in Stars)
 			{
@@ -38,7 +38,7 @@ public class Review : MonoBehaviour {
 			Stars[0].GetComponent<SpriteRenderer>().sprite = StarOpen;
 			// Four or five stars show RateB and lead to the store; fewer stars show Contact and
 			// lead to mail.
-			if(LastName == "Star5" || LastName == "Star4")
+			if(LastTouched == "Star5" || LastTouched == "Star4")
 			{
 				Rate.gameObject.GetComponent<SpriteRenderer>().sprite = RateB;
 			}
@@ -81,7 +81,7 @@ public class Review : MonoBehaviour {
 
 	void RateFunc()
 	{
-		if(LastName == "Star5" || LastName == "Star4")
+		if(LastTouched == "Star5" || LastTouched == "Star4")
 		{
 			Application.OpenURL("Enter App URL");
 		}

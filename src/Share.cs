@@ -46,7 +46,7 @@ public class Share : MonoBehaviour {
 		string FilePath = System.IO.Path.Combine(Application.persistentDataPath, filename);
 
 		Debug.Log(FilePath);
-		File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), bytes);
+		File.WriteAllBytes(FilePath, bytes);
 
 		// The Android Java classes exist only on a device, so in the editor the file is just
 		// saved.
